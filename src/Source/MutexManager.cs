@@ -58,7 +58,7 @@ namespace InstallerWpfApp.Source
       }
 
       string mutexName = null;
-      if (mutexType == MutexType.SingleInstanceMutex)
+      if (mutexType == MutexType.SingleAppInstancePerUser)
       {
         // Local\ places the name in the session namespace. The domain and user name make it per
         // user, as in Local\<id>-<domain>-<user>.

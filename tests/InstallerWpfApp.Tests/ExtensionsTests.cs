@@ -1,0 +1,28 @@
+using InstallerWpfApp.Source;
+using Xunit;
+
+namespace InstallerWpfApp.Tests
+{
+    public class ExtensionsTests
+    {
+        [Fact]
+        public void TempFolderNameDropsSpacesAndInvalidCharacters()
+        {
+            Assert.Equal("WaveBrowser", Extensions.ConvertToValidPath(Extensions.RemoveSpaces("Wave Browser")));
+            Assert.Equal("ab", Extensions.ConvertToValidPath(" a\0b\t"));
+            Assert.Null(Extensions.ConvertToValidPath("\0 "));
+            Assert.Null(Extensions.ConvertToValidPath(Extensions.RemoveSpaces(null)));
+        }
+
+        [Fact]
+        public void HexAndBitRulesOfTheServerOptions()
+        {
+            Assert.True("0b".IsValidHex());
+            Assert.True("".IsValidHex());
+            Assert.False("0G".IsValidHex());
+
+            Assert.True(11.IsBitSet(3));
+            Assert.False(11.IsBitSet(2));
+        }
+    }
+}

@@ -8,7 +8,7 @@ namespace InstallerWpfApp.Tests
         [Fact]
         public void TempFolderNameDropsSpacesAndInvalidCharacters()
         {
-            Assert.Equal("WaveBrowser", Extensions.ConvertToValidPath(Extensions.RemoveSpaces("Wave Browser")));
+            Assert.Equal("MyApp", Extensions.ConvertToValidPath(Extensions.RemoveSpaces("My App")));
             Assert.Equal("ab", Extensions.ConvertToValidPath(" a\0b\t"));
             Assert.Null(Extensions.ConvertToValidPath("\0 "));
             Assert.Null(Extensions.ConvertToValidPath(Extensions.RemoveSpaces(null)));

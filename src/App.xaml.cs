@@ -243,6 +243,7 @@ namespace InstallerWpfApp
                     if (result == MessageBoxResult.Yes)
                     {
                         InstallOptions.InstallPath = defaultInstPath;
+                        ReadmePath = defaultInstPath;
                     }
                     else
                     {

@@ -85,16 +85,18 @@ namespace InstallerWpfApp.Source
         }
 
         /// <summary>
-        /// Byte values are added, not shifted, so the result equals the bit pattern only while bits
-        /// 8 and up are clear. With bits 0 to 3 set the result is 15.
+        /// Each byte is shifted to its place, so the result equals the bit pattern. With bits 0 to
+        /// 3 set the result is 15.
         /// </summary>
         public static Int32 ConvertToInt32(this BitArray bitArray)
         {
             byte[] bytes = bitArray.ConvertToByteArray();
             Int32 sum = 0;
+            int shift = 0;
             foreach (byte b in bytes)
             { 
-                sum += b;
+                sum += b << shift;
+                shift += 8;
             }
             return sum;
         }

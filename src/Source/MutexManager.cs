@@ -85,7 +85,9 @@ namespace InstallerWpfApp.Source
         // first instance keeps one.
         if (!firstInstance)
         {
-          ReleaseMutex(_mutexes[mutexType]);
+          Mutex mutex;
+          _mutexes.TryGetValue(mutexType, out mutex);
+          ReleaseMutex(mutex);
         }
       }
 

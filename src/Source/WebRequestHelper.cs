@@ -16,11 +16,18 @@ namespace InstallerWpfApp.Source
 
         /// <summary>
         /// Must run before the first request. ServicePointManager settings apply to connections
-        /// created after this call.
+        /// created after this call. A runtime that rejects the TLS 1.3 flag gets TLS 1.2 alone.
         /// </summary>
         public static void Init()
         {
-            ServicePointManager.SecurityProtocol = Tls12 | Tls13;
+            try
+            {
+                ServicePointManager.SecurityProtocol = Tls12 | Tls13;
+            }
+            catch (NotSupportedException)
+            {
+                ServicePointManager.SecurityProtocol = Tls12;
+            }
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Linq;
+using System.Reflection;
 using System.Resources;
 using InstallerWpfApp.Source;
 using InstallerWpfApp.Source.ChildVerticals;
@@ -21,6 +22,14 @@ namespace InstallerWpfApp.Tests
                 Assert.Contains(new ChildVertical(ChildVerticalType.converter).Image1Path.ToLowerInvariant(), names);
             }
             Assert.Null(new ChildVertical(ChildVerticalType.generic).Image1Path);
+        }
+
+        [Fact]
+        public void OnlyAVerticalNameInTheSetupNamePicksTheVertical()
+        {
+            var find = typeof(ChildVerticalParser).GetMethod("FindFirstVerticalMapping", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.Equal("converter", find.Invoke(null, new object[] { "Setup 2 c1 Converter" }));
+            Assert.Equal("generic", find.Invoke(null, new object[] { "Setup 7" }));
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using InstallerWpfApp.Source;
 using Xunit;
 
@@ -23,6 +24,11 @@ namespace InstallerWpfApp.Tests
 
             Assert.True(11.IsBitSet(3));
             Assert.False(11.IsBitSet(2));
+
+            var bits = new BitArray(20);
+            bits.Set(0, true);
+            bits.Set(8, true);
+            Assert.Equal("101", bits.ConvertToHexadecimal());
         }
     }
 }

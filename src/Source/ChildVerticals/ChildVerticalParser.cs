@@ -92,8 +92,7 @@ namespace InstallerWpfApp.Source.ChildVerticals
 
         /// <summary>
         /// Any word that names an enum member counts, ignoring case, including general and pro,
-        /// which are remapped later. Numeric words also parse, because Enum.TryParse accepts
-        /// numbers.
+        /// which are remapped later. Numeric words, such as a version number, do not count.
         /// </summary>
         private static string FindFirstVerticalMapping(string exe)
         {
@@ -106,9 +105,10 @@ namespace InstallerWpfApp.Source.ChildVerticals
                     continue;
                 }
 
-                if (Enum.TryParse(key, true, out ChildVerticalType childVertType))
+                key = key.ToLower();
+                if (Enum.IsDefined(typeof(ChildVerticalType), key))
                 {
-                    return childVertType.ToString().ToLower();
+                    return key;
                 }
             }
 

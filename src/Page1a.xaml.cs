@@ -6,7 +6,7 @@ using InstallerWpfApp.Source;
 namespace InstallerWpfApp
 {
     /// <summary>
-    /// Interaction logic for Page1A.xaml
+    /// Interaction logic for Page1a.xaml
     /// </summary>
     public partial class Page1a : Page
     {

@@ -7,7 +7,7 @@ using InstallerWpfApp.Source;
 namespace InstallerWpfApp
 {
     /// <summary>
-    /// Interaction logic for Page2A.xaml
+    /// Interaction logic for Page2a.xaml
     /// </summary>
     public partial class Page2a : Page
     {

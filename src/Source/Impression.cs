@@ -12,10 +12,7 @@ namespace InstallerWpfApp.Source
     public class StubStartedResponse
     {
         public string WebId { get; set; }
-        /// <summary>
-        /// This is the same value as InstallOptions.OPTIONS_DEFAULT_HEX.
-        /// </summary>
-        public string OptionsHex { get; set; } = "0B";
+        public string OptionsHex { get; set; } = InstallOptions.OPTIONS_DEFAULT_HEX;
     }
 
     public class OfferAcceptedResponse
@@ -115,7 +112,7 @@ namespace InstallerWpfApp.Source
                             result.OptionsHex = options.Substring(options.Length-2, 2).ToUpper();
                             if (!result.OptionsHex.IsValidHex())
                             {
-                                result.OptionsHex = "0B";
+                                result.OptionsHex = InstallOptions.OPTIONS_DEFAULT_HEX;
                             }
                         }
                     }
@@ -254,7 +251,7 @@ namespace InstallerWpfApp.Source
                                     /* copy wuid into Registry */
                                     using (RegistryKey key2 = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32))
                                     {
-                                        using (RegistryKey key3 = key2.CreateSubKey(@"SOFTWARE\Beltavo\SWUpdater"))
+                                        using (RegistryKey key3 = key2.CreateSubKey(Config.RegistryUpdaterKey))
                                         {
                                             key3.SetValue(k, v, RegistryValueKind.String);
                                         }

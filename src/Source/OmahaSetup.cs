@@ -28,7 +28,7 @@ namespace InstallerWpfApp.Source
             DefaultArgs.Add("usagestats", "1"); 
             // No value is escaped, so a value holding '&' or '=' splits into extra pairs.
             SetupExtraArgs = ArgsToFormUrlEncoded(DefaultArgs);
-            RegistryProdKey = @"SOFTWARE\Beltavo\SWUpdater\ClientState\" + StubVertConfig.AppGuid;
+            RegistryProdKey = Config.RegistryUpdaterKey + @"\ClientState\" + StubVertConfig.AppGuid;
         }
 
         /// <summary>

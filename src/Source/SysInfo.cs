@@ -252,16 +252,16 @@ public class SysInfo {
     // These are the wProcessorArchitecture codes from SYSTEM_INFO; any other code gives an empty
     // string.
     switch (processorArchitecture) {
-      case 0: // PROCESSOR_ARCHITECTURE_INTEL
+      case NativeSystemInfo.PROCESSOR_ARCHITECTURE_INTEL:
         architecture = WindowsArchitecture.X86_ARCHITECTURE;
         break;
-      case 9: // PROCESSOR_ARCHITECTURE_AMD64
+      case NativeSystemInfo.PROCESSOR_ARCHITECTURE_AMD64:
         architecture = WindowsArchitecture.X64_ARCHITECTURE;
         break;
-      case 6: // PROCESSOR_ARCHITECTURE_IA64
+      case NativeSystemInfo.PROCESSOR_ARCHITECTURE_IA64:
         architecture = WindowsArchitecture.IA64_ARCHITECTURE;
         break;
-      case 12: // PROCESSOR_ARCHITECTURE_ARM64
+      case NativeSystemInfo.PROCESSOR_ARCHITECTURE_ARM64:
         architecture = WindowsArchitecture.ARM64_ARCHITECTURE;
         break;
       default:

@@ -8,13 +8,6 @@ namespace InstallerWpfApp.Source
     public static class WebRequestHelper
     {
         /// <summary>
-        /// .NET Framework 4.0 has no named members for TLS 1.2 and 1.3, so the raw enum values are
-        /// cast. They work only where the installed runtime and the OS support them.
-        /// </summary>
-        private const SecurityProtocolType Tls12 = (SecurityProtocolType)3072;
-        private const SecurityProtocolType Tls13 = (SecurityProtocolType)12288;
-
-        /// <summary>
         /// Must run before the first request. ServicePointManager settings apply to connections
         /// created after this call. A runtime that rejects the TLS 1.3 flag gets TLS 1.2 alone.
         /// </summary>
@@ -22,11 +15,11 @@ namespace InstallerWpfApp.Source
         {
             try
             {
-                ServicePointManager.SecurityProtocol = Tls12 | Tls13;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12 | SecurityProtocolType.Tls13;
             }
             catch (NotSupportedException)
             {
-                ServicePointManager.SecurityProtocol = Tls12;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             }
         }
 

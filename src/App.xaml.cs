@@ -134,7 +134,7 @@ namespace InstallerWpfApp
                     if (Directory.Exists(path))
                     {
                         var message = "The path...\n" + path + "\n...already exists. Are you sure you want to use it?";
-                        var title = StubVertConfig.AppNameSpaces + " Setup";
+                        var title = Config.WindowTitle;
                         var result = MessageBox.Show(message, title, MessageBoxButton.YesNo, MessageBoxImage.Question);
                         if (result == MessageBoxResult.Yes)
                         {
@@ -183,7 +183,7 @@ namespace InstallerWpfApp
             }
             catch
             {
-                MessageBox.Show("Unable to access temp path for install. Quitting.", StubVertConfig.AppNameSpaces + " Setup",
+                MessageBox.Show("Unable to access temp path for install. Quitting.", Config.WindowTitle,
                     MessageBoxButton.OK, MessageBoxImage.Error);
                 Application.Current.Shutdown();
                 return;
@@ -201,7 +201,7 @@ namespace InstallerWpfApp
             }
             catch
             {
-                MessageBox.Show("Unable to create temp path for install. Quitting.", StubVertConfig.AppNameSpaces + " Setup",
+                MessageBox.Show("Unable to create temp path for install. Quitting.", Config.WindowTitle,
                     MessageBoxButton.OK, MessageBoxImage.Error);
                 Application.Current.Shutdown();
                 return;
@@ -237,7 +237,7 @@ namespace InstallerWpfApp
                 {
                     var message = "No permissions to install into:\n  " + InstallOptions.InstallPath +
                                    " !\n\nUse the default install path:\n  " + defaultInstPath + " ?";
-                    var title = StubVertConfig.AppNameSpaces + " Setup";
+                    var title = Config.WindowTitle;
                     var result = MessageBox.Show(message, title, MessageBoxButton.YesNo,
                                                  MessageBoxImage.Question);
                     if (result == MessageBoxResult.Yes)
@@ -248,7 +248,7 @@ namespace InstallerWpfApp
                     else
                     {
                         MessageBox.Show("No permissions to install into:\n  " + InstallOptions.InstallPath + " !\n\nSetup will exit.",
-                            StubVertConfig.AppNameSpaces  +" Setup", MessageBoxButton.OK, MessageBoxImage.Error);
+                            Config.WindowTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                         Application.Current.Shutdown();
                         return;
                     }
@@ -290,7 +290,7 @@ namespace InstallerWpfApp
             {
                 Logger.WriteLine(string.Format("Error running OmahaSetup: {0}", ex));
                 MessageBox.Show("An error has occurred. Please try running the installer again.", 
-                    StubVertConfig.AppNameSpaces + " Setup", MessageBoxButton.OK, 
+                    Config.WindowTitle, MessageBoxButton.OK, 
                     MessageBoxImage.Error);
             }
 
@@ -314,8 +314,8 @@ namespace InstallerWpfApp
         public static void OnCloseClick(DependencyObject page)
         {
             // Only Yes closes the window.
-            if (MessageBoxResult.Yes == MessageBox.Show("Are you sure you want to close the installer?", 
-                StubVertConfig.AppNameSpaces + " Setup", MessageBoxButton.YesNo,
+            if (MessageBoxResult.Yes == MessageBox.Show(Config.CloseConfirmText, 
+                Config.WindowTitle, MessageBoxButton.YesNo,
                     MessageBoxImage.Question))
             {
                 SendCloseEvent(page);

@@ -53,7 +53,7 @@ namespace InstallerWpfApp
                 try
                 {
                     // Extract the embedded installer.
-                    byte[] setupExe = (byte[])global::InstallerWpfApp.Properties.Resources.ResourceManager.GetObject("SWUpdaterSetup");
+                    byte[] setupExe = global::InstallerWpfApp.Properties.Resources.SWUpdaterSetup;
                     // GetTempFileName already creates an empty file, so the finally block removes
                     // it even when the write fails.
                     fileName = Path.GetTempFileName();
@@ -265,7 +265,7 @@ namespace InstallerWpfApp
                 var response = Impression.SendOfferAccepted();
                 OmahaSetup.SetupExtraArgs = response.OmahaSetupExtraArgs;
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 Logger.WriteLine(string.Format("Impression.SendOfferAccepted failed. {0}", ex));
             }
@@ -275,7 +275,7 @@ namespace InstallerWpfApp
                 // Free space reporting never stops the install.
                 DriveSpace.MaybeSendFreeSpaceImpression(InstallOptions.InstallPath);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 Logger.WriteLine(string.Format("MaybeSendFreeSpaceImpression failed. {0}", ex));
             }
@@ -330,7 +330,7 @@ namespace InstallerWpfApp
         /// </summary>
         public static void CenterWindow(int width, int height)
         {
-            App app = (App)Application.Current;
+            var app = Application.Current;
             var screen = Forms.Screen.FromHandle(new System.Windows.Interop.WindowInteropHelper(app.MainWindow).Handle);
             PresentationSource source = PresentationSource.FromVisual(app.MainWindow);
 
@@ -343,17 +343,17 @@ namespace InstallerWpfApp
                 scaleFactorHeight = source.CompositionTarget.TransformFromDevice.M22;
             }
 
-            var dpi = screen.WorkingArea;
-            int wWidth = (int)Math.Floor((double)dpi.Width * scaleFactorWidth);
-            int wHeight = (int)Math.Floor((double)dpi.Height * scaleFactorHeight);
+            var workingArea = screen.WorkingArea;
+            int wWidth = (int)Math.Floor(workingArea.Width * scaleFactorWidth);
+            int wHeight = (int)Math.Floor(workingArea.Height * scaleFactorHeight);
             
-            app.MainWindow.Left = wWidth / 2 - width / 2 + (dpi.Left * scaleFactorWidth);
-            app.MainWindow.Top = wHeight / 2 - height / 2 + (dpi.Top * scaleFactorHeight);
+            app.MainWindow.Left = wWidth / 2 - width / 2 + (workingArea.Left * scaleFactorWidth);
+            app.MainWindow.Top = wHeight / 2 - height / 2 + (workingArea.Top * scaleFactorHeight);
         }
 
         public static void SetWindowSizeAndCenter(int width, int height)
         {
-            App app = (App)Application.Current;
+            var app = Application.Current;
             app.MainWindow.Width = width;
             app.MainWindow.Height = height;
             // Centering uses the given size rather than reading it back from the window.

@@ -63,13 +63,13 @@ namespace InstallerWpfApp
 
             // The current page's size is read before index 1 becomes active. The window is resized
             // only if the two sizes differ; 600x400 to 600x400 skips it.
-            var optionsPage = PageSet.GetActivePage();
+            var currentPage = PageSet.GetActivePage();
             PageSet.SetActivePage(1);
             var nextPage = PageSet.GetActivePage();
             var uri = new Uri(nextPage.Name + ".xaml", UriKind.RelativeOrAbsolute);
-            Application.Current.MainWindow.Visibility = System.Windows.Visibility.Hidden;
+            Application.Current.MainWindow.Visibility = Visibility.Hidden;
             NavigationService.Navigate(uri);
-            if (optionsPage.Width != nextPage.Width || optionsPage.Height != nextPage.Height)
+            if (currentPage.Width != nextPage.Width || currentPage.Height != nextPage.Height)
             {
                 App.SetWindowSizeAndCenter((int)nextPage.Width, (int)nextPage.Height);
             }

@@ -83,7 +83,7 @@ namespace InstallerWpfApp.Source
             var omahaSetupExeFile = Path.Combine(App.SetupTempPath, "SWUpdaterSetup.exe");
             // The resource must exist and be a byte array; otherwise the cast fails or a null is
             // written.
-            var fileBytes = (byte[]) Properties.Resources.ResourceManager.GetObject(@"SWUpdaterSetup");
+            var fileBytes = Properties.Resources.SWUpdaterSetup;
             File.WriteAllBytes(omahaSetupExeFile, fileBytes);
 
             // This runs after any changes to SetupExtraArgs, so empty pairs never reach the

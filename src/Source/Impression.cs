@@ -161,23 +161,21 @@ namespace InstallerWpfApp.Source
 
                 try
                 {
-                    using (RegistryKey key2 = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32))
+                    using (RegistryKey baseKey = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32))
                     {
-                        using (RegistryKey key3 = key2.OpenSubKey(Config.RegistryBrowserUninstallKey))
+                        using (RegistryKey uninstallKey = baseKey.OpenSubKey(Config.RegistryBrowserUninstallKey))
                         {
                             // The uninstall key is read from the current user's 32-bit view, and
                             // when it is absent new_inst=1 is sent. If the registry read throws,
                             // new_inst is left out.
-                            bool newInst = (key3 == null);
+                            bool newInst = (uninstallKey == null);
                             url.Append("&new_inst=").Append(newInst ? "1" : "0");
                         }
                     }
                 }
                 catch
                 {
-                    {
-                        Logger.WriteLine("WARNING: Attempt to access RegistryBrowserUninstallKey failed");
-                    }
+                    Logger.WriteLine("WARNING: Attempt to access RegistryBrowserUninstallKey failed");
                 }
 
                 try
@@ -249,11 +247,11 @@ namespace InstallerWpfApp.Source
                                 // the outer catch, so the default extra args are kept.
                                 if (v != "") {
                                     /* copy wuid into Registry */
-                                    using (RegistryKey key2 = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32))
+                                    using (RegistryKey baseKey = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32))
                                     {
-                                        using (RegistryKey key3 = key2.CreateSubKey(Config.RegistryUpdaterKey))
+                                        using (RegistryKey updaterKey = baseKey.CreateSubKey(Config.RegistryUpdaterKey))
                                         {
-                                            key3.SetValue(k, v, RegistryValueKind.String);
+                                            updaterKey.SetValue(k, v, RegistryValueKind.String);
                                         }
                                     }
                                 }

@@ -16,12 +16,8 @@ namespace InstallerWpfApp.Source
         /// </summary>
         public static string GetValue(string key)
         {
-            string result = null;
-            string output;
-            if (_keyValuePairs.TryGetValue(key, out output))
-            {
-                result = output;
-            }
+            string result;
+            _keyValuePairs.TryGetValue(key, out result);
             return result;
         }
 

@@ -36,7 +36,7 @@ namespace InstallerWpfApp
             App.InstallOptions.SetCheckboxStateFromOptions(cbImportFromBrowser, cbStartWithWindows, cbSetAsDefaultBrowser, cbRunInBackground);
             tbInstallPath.Text = App.InstallOptions.InstallPath;
             // The main window becomes visible only once this page has been built.
-            System.Windows.Application.Current.MainWindow.Visibility = Visibility.Visible;
+            Application.Current.MainWindow.Visibility = Visibility.Visible;
         }
 
         private void btnClose_Click(object sender, RoutedEventArgs e)

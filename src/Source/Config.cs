@@ -10,7 +10,7 @@ namespace InstallerWpfApp.Source
         public static string RequestUserAgent => string.Format("{0}Installer/{1}", StubVertConfig.VertName, Assembly.GetExecutingAssembly().GetName().Version);
 
         /// <summary>
-        /// Uninstall key under HKLM for this app. It changes whenever AppName changes.
+        /// Uninstall key for this app. It changes whenever AppName changes.
         /// </summary>
         public static string RegistryBrowserUninstallKey => "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + StubVertConfig.AppName;
 
